@@ -1,0 +1,77 @@
+using System;
+using VALRONIX.BIM;
+
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ShuTest : MonoBehaviour {
+
+    public TreeViewManage creatTree;
+    public RectTransform creatTreeRtf;
+    public GameObject target;
+    Transform tempPos;
+    public GameObject backBtn;
+    Dictionary<string, string>  nameDictionary = new Dictionary<string, string>();
+    // Use this for initialization
+    void Start () {
+        tempPos = creatTreeRtf;
+        // Dictionary.Add throws on a duplicate key. These keys use "/", so GetFatherName finds no
+        // parent for them.
+        nameDictionary.Add("a", "一级菜单");
+        nameDictionary.Add("a/a", "二级菜单");
+        nameDictionary.Add("a/b", "二级菜单");
+        nameDictionary.Add("a/b/c", "三级菜单");
+        nameDictionary.Add("a/a/c", "三级菜单");
+        // change maps each key to its own value, so each node's display text is its dictionary
+        // value.
+        creatTree.CreateTreeView(nameDictionary,false, new Action<string>(onClickLeft), new Action<string>(onClickRight), new Action<string>(onClickEnter), new Action<string>(onClickExit), new Func<string,string>(change));
+
+        EventTriggerListener.Get(backBtn).onLeftClick += ClickBackUiBtn;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    void onClickLeft(string aa)
+    {
+        creatTree.OpenFold(aa);
+    }
+
+    void onClickRight(string aa)
+    {
+    }
+    void onClickEnter(string aa)
+    {
+    }
+
+
+    void onClickExit(string aa)
+    {
+        // Assumes the node is active and found. GameObject.Find returns null otherwise.
+        GameObject.Find(aa + "#Tree").GetComponent<TextScript>().CancelSelect();
+    }
+
+    string change(string ss)
+    {
+        ss = nameDictionary[ss];
+        return ss;
+
+    }
+
+    public void ClickMainUiBtn()
+    {
+
+        // x is half the rect width. y and z keep the current world position.
+        Vector3 pos = new Vector3(creatTreeRtf.sizeDelta.x/2, creatTreeRtf.position.y, creatTreeRtf.position.z);
+
+        iTween.MoveTo(target, pos, 3f);
+    }
+
+    void ClickBackUiBtn(GameObject ss)
+    {
+        // Moves to a fixed x of -127 and z of 0 over 3 seconds.
+        iTween.MoveTo(target, new Vector3(-127, target.transform.position.y, 0), 3f);
+    }
+}
