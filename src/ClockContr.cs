@@ -15,7 +15,7 @@ public class ClockContr : MonoBehaviour {
     /// </summary>
     public void DiaoYongReYa1()
     {
-        // Needs a ReYaJi_1_2 instance already in the scene.
-        ReYaJi_1_2.instance.HouXuAnim();
+        // Needs a PressMachineOneClock instance already in the scene.
+        PressMachineOneClock.instance.HouXuAnim();
     }
 }

@@ -40,12 +40,12 @@ public class machineControllerScript : MonoBehaviour {
                 HongGanJi_1.instance.HongGanJiStop();
                 break;
             case "TuJiaoJi_KaiGuan":
-                TuJiaoJi_1.instance.TuJiaoJiRun();
+                ProtrudeMachine.instance.TuJiaoJiRun();
                 break;
             // Key order differs from the object name TuJiaoJi_KaiGuan_Close; machineSwitch
             // translates it.
             case "TuJiaoJi_Close_KaiGuan":
-                TuJiaoJi_1.instance.TuJiaoJiStop();
+                ProtrudeMachine.instance.TuJiaoJiStop();
                 break;
             case "ZuPeiJi_KaiGuan":
                 ZuPeiJi_1.instance.ZuPeiJiRun();
@@ -54,13 +54,13 @@ public class machineControllerScript : MonoBehaviour {
                 ZuPeiJi_1.instance.ZuPeiJiStop();
                 break;
             case "ReYaJi_1_1_KaiGuan":
-                ReYaJi_1_1.instance.ReYaJiRun();
+                PressMachineOne.instance.ReYaJiRun();
                 break;
             case "ReYaJi_1_2_KaiGuan":
-                ReYaJi_1_2.instance.ReYaJiRun();
+                PressMachineOneClock.instance.ReYaJiRun();
                 break;
             case "ReYaJi_2_1_KaiGuan":
-                ReYaJi_2_1.instance.ReYaJiRun();
+                PressMachineTwo.instance.ReYaJiRun();
                 break;
             case "ShaGuangJi_KaiGuan":
                 ShaGuangJi_1.instance.ShaGuangJiRun();
