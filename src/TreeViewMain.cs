@@ -24,8 +24,9 @@ public class TreeViewMain : MonoBehaviour
         int index = path.LastIndexOf("-", StringComparison.Ordinal);
         FoldObject father = index > 0 ? GetExtantObject(path.Substring(0, index)) : null;
 
+        //先放在树的根下，节点行在激活状态下唤醒并设置参数，再移到父节点下
         GameObject foldObj = new GameObject(path, typeof(RectTransform));
-        foldObj.transform.SetParent(father != null ? father.ChildObj : transform, false);
+        foldObj.transform.SetParent(transform, false);
         FoldObject fold = foldObj.AddComponent<FoldObject>();
 
         //节点行
@@ -45,6 +46,10 @@ public class TreeViewMain : MonoBehaviour
         childObj.transform.SetParent(foldObj.transform, false);
         fold.ChildObj = childObj.transform;
         fold.FoldToggle(true);
+        if (father != null)
+        {
+            foldObj.transform.SetParent(father.ChildObj);
+        }
 
         folds[path] = fold;
         return fold;

@@ -25,8 +25,16 @@ static class Play
     /// <summary>Goes on with more commands in the same run; returns what they printed.</summary>
     public static string Then(string script)
     {
+        return Printed(() => host.Run(script));
+    }
+
+    /// <summary>Runs one frame in which the test makes a call that a script would make.</summary>
+    public static string Frame(System.Action call) => Printed(() => StandIn.Engine.Frame(call));
+
+    static string Printed(System.Action action)
+    {
         int start = output.GetStringBuilder().Length;
-        host.Run(script);
+        action();
         var printed = output.ToString().Substring(start);
         Assert.False(System.Text.RegularExpressions.Regex.IsMatch(printed, "Exception|error"), printed);
         return printed;

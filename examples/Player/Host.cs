@@ -90,7 +90,7 @@ namespace Player
                     break;
                 case "add":
                     Need(w, 3);
-                    Make(w[1]).AddComponent(FindType(w[2]));
+                    (Lookup(w[1]) ?? Make(w[1])).AddComponent(FindType(w[2]));
                     break;
                 case "set":
                     Need(w, 4);
@@ -222,7 +222,8 @@ namespace Player
         // ----- input and output -----
 
         /// <summary>What a UI button's On Click or an animation event does: calls the method on the
-        /// object's scripts, or on the GameObject itself, within one frame.</summary>
+        /// object's scripts within one frame. A method of the GameObject itself (SetActive) runs at
+        /// once, so that a scene can be built with objects inactive from its start.</summary>
         void Send(GameObject go, string method, string arg)
         {
             var calls = new List<(object, MethodInfo)>();
@@ -231,7 +232,11 @@ namespace Player
                 var m = Method(script.GetType(), method, arg);
                 if (m != null) calls.Add((script, m));
             }
-            if (calls.Count == 0 && Method(typeof(GameObject), method, arg) is MethodInfo own) calls.Add((go, own));
+            if (calls.Count == 0 && Method(typeof(GameObject), method, arg) is MethodInfo own)
+            {
+                own.Invoke(go, own.GetParameters().Select(p => Convert(arg, p.ParameterType)).ToArray());
+                return;
+            }
             if (calls.Count == 0) throw new ArgumentException("no method '" + method + "' on '" + go.name + "'");
             var args = calls.Select(c => c.Item2.GetParameters().Select(p => Convert(arg, p.ParameterType)).ToArray()).ToArray();
             Engine.Frame(() =>

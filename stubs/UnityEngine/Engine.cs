@@ -243,7 +243,7 @@ namespace StandIn
         {
             for (; type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized) yield return f;
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))) yield return f;
         }
 
         /// <summary>A script copy is a new instance with its serialized fields (public or
@@ -384,8 +384,9 @@ namespace StandIn
             {
                 if (!t.target) { tweens.Remove(t); continue; }
                 t.elapsed += DeltaTime;
-                t.apply(t.duration <= 0 ? 1 : Math.Min(1, t.elapsed / t.duration));
-                if (t.elapsed >= t.duration - 1e-4f) tweens.Remove(t);
+                bool done = t.elapsed >= t.duration - 1e-4f;
+                t.apply(done ? 1 : t.elapsed / t.duration);
+                if (done) tweens.Remove(t);
             }
         }
     }
