@@ -29,7 +29,7 @@ namespace TimeService
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
-        public static string Body(DateTime now) =>
+        static string Body(DateTime now) =>
             "{\"success\":\"1\",\"result\":{\"timestamp\":\"" + new DateTimeOffset(now).ToUnixTimeSeconds()
             + "\",\"datetime_1\":\"" + now.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"datetime_2\":\"" + now.ToString("yyyy年MM月dd日 HH时mm分ss秒")
             + "\",\"week_1\":\"" + (int)now.DayOfWeek + "\",\"week_4\":\"" + now.DayOfWeek + "\"}}";

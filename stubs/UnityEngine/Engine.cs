@@ -182,6 +182,7 @@ namespace StandIn
         /// copies' references to objects inside the original at their copies.</summary>
         internal static Object Copy(Object original)
         {
+            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var added = new List<Component>();
