@@ -87,9 +87,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public static class Mathf

@@ -40,8 +40,6 @@ namespace UnityEngine
         internal bool inScene;
         internal bool kept;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -106,7 +104,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
         /// <summary>Called on a copy made by Instantiate, so that it owns its own state.</summary>
         internal virtual void AfterClone() { }
@@ -126,7 +123,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public static void print(object message) => Debug.Log(message);
 
         internal override void AfterClone() => awoken = started = false;
     }
