@@ -57,6 +57,7 @@ public class HongGanJiContr : MonoBehaviour
         kaiGuanGl_Close.FlashingOff();
         hongGanJiSwitch_Colse_Anim.Play("XuanQieJi_KaiGuan");
         hongGanJi_Anim.Stop();
+        HongGanJiStop();
     }
     /// <summary>
     /// 链条动画的播放

@@ -123,5 +123,6 @@ public class LengYaJiContr : MonoBehaviour
         // clickable.
         lengYaJi_Anim.Play("StartState");
         count = 0;
+        lengYaJiRun_State = false;
     }
 }

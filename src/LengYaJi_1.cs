@@ -38,8 +38,7 @@ public class LengYaJi_1 : MonoBehaviour {
     /// </summary>
     public void LengYaJiRun()
     {
-		// Ignored until all four plates are placed. lengYaJiRun_State is never cleared, so after a
-		// reset the switch still works without placing the plates again.
+		// Ignored until all four plates are placed; the reset clears the flag again.
 		if(lengYaJiRun_State)
 		{
 		    lengYaJiSwitch_Anim.Play("XuanQieJi_KaiGuan");
@@ -114,5 +113,6 @@ public class LengYaJi_1 : MonoBehaviour {
 		kaiGuanGl.FlashingOff();
         lengYaJi_Anim.Play("StartState");
         count = 0;
+        lengYaJiRun_State = false;
     }
 }

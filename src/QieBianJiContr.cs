@@ -64,6 +64,7 @@ public class QieBianJiContr : MonoBehaviour
         shaGuangJiSwitch_Close_Anim.Play("XuanQieJi_KaiGuan");
         qieBianJiRun_State = true;
         kaiGuanGl.FlashingOn(Color.clear, Color.red, 0.8f);
+        QieBianJiStop();
     }
     /// <summary>
     /// 链条动画的播放
@@ -78,6 +79,9 @@ public class QieBianJiContr : MonoBehaviour
 
     public void QieBianJiStop()
     {
-
+        for (i = 0; i < chainAnimArray.Length; i++)
+        {
+            chainAnimArray[i].enabled = false;
+        }
     }
 }

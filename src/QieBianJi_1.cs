@@ -75,6 +75,7 @@ public class QieBianJi_1 : MonoBehaviour
         shaGuangJiSwitch_Close_Anim.Play("XuanQieJi_KaiGuan");
         qieBianJiRun_State = true;
         kaiGuanGl.FlashingOn(Color.clear, Color.red, 0.8f);
+        QieBianJiStop();
     }
 
     public void ChainAnimArrayPlay()
@@ -86,6 +87,10 @@ public class QieBianJi_1 : MonoBehaviour
     }
 
     public void QieBianJiStop()
-    { 
+    {
+        for (i = 0; i < chainAnimArray.Length; i++)
+        {
+            chainAnimArray[i].enabled = false;
+        }
     }
 }

@@ -58,6 +58,7 @@ public class ShaGuangJiContr : MonoBehaviour
     public void ShaGuangJiClose()
     {
         shaGuangJi_Anim.Stop();
+        ShaGuanJiUVStop();
         kaiGuanGl_Close.FlashingOff();
         // The close switch reuses the clip name of the rotary cutter switch, so its Animation must
         // hold a clip with that name.

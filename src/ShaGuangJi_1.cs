@@ -66,6 +66,7 @@ public class ShaGuangJi_1 : MonoBehaviour
     public void ShaGuangJiClose()
     {
         shaGuangJi_Anim.Stop();
+        ShaGuanJiUVStop();
         kaiGuanGl_Close.FlashingOff();
         shaGuangJiSwitch_Close_Anim.Play("XuanQieJi_KaiGuan");
         shaGuangJiRun_State = true;
@@ -90,8 +91,8 @@ public class ShaGuangJi_1 : MonoBehaviour
     /// </summary>
     public void ShaGuanJiUVStop()
     {
-        // When the clip is playing this does nothing. It is called only from Start, so the
-        // scrollers are not stopped by ShaGuangJiClose.
+        // When the clip is playing this does nothing; Start and ShaGuangJiClose call it with the
+        // clip stopped.
         if (shaGuangJi_Anim.IsPlaying("ShaGuangJi") == false)
         {
             for (i = 0; i < shaGuangJi_Obj.transform.childCount; i++)

@@ -57,6 +57,7 @@ public class ZuPeiJiContr : MonoBehaviour
     {
         // Stops the run clip before playing StartState, which returns the model to its rest pose.
         zuPeiJi_Anim.Stop();
+        ZuPeiJiStop();
         kaiGuanGl_Close.FlashingOff();
         zuPeiJiSwitch_Close_Anim.Play("XuanQieJi_KaiGuan");
         zuPeiJi_Anim.Play("StartState");

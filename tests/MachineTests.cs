@@ -204,7 +204,7 @@ wait 0.1");
         Then("click ShaGuangJi_KaiGuan");
         Assert.True(Playing("Sander/Model", "ShaGuangJi") && Get<machineLianTiao>("Sander/Belt").enabled);
         Then("click ShaGuangJi_KaiGuan_Close");
-        Assert.False(Playing("Sander/Model", "ShaGuangJi"));
+        Assert.False(Playing("Sander/Model", "ShaGuangJi") || Get<machineLianTiao>("Sander/Belt").enabled);
         Assert.True(Flashing("ShaGuangJi_KaiGuan"));
     }
 
@@ -229,6 +229,10 @@ wait 0.1
         Assert.True(Playing("Press/Model", "LengYaJi"));
         Then("wait 15");
         Assert.True(Playing("Press/Model", "StartState") && Flashing("LY_MuBan02") && !Flashing("LengYaJi_KaiGuan_1"));
+        Then("click LengYaJi_KaiGuan_1");
+        Assert.False(Playing("Press/Model", "LengYaJi"));
+        Then(Lines("click LY_MuBan0{0}", 2, 5) + "click LengYaJi_KaiGuan_1");
+        Assert.True(Playing("Press/Model", "LengYaJi"));
     }
 
     [Fact]
@@ -238,6 +242,8 @@ wait 0.1
         Assert.False(Playing("Press/Model", "LengYaJi"));
         Then(Lines("click LY_MuBan0{0}", 2, 5) + "click LengYaJi_KaiGuan");
         Assert.True(Playing("Press/Model", "LengYaJi"));
+        Then("send Press ResetLengYaJi\nclick LengYaJi_KaiGuan");
+        Assert.False(Playing("Press/Model", "LengYaJi"));
 
         Run(Machine("LengYaJi_KaiGuan_2") + @"
 add Press LengYaJi_2
@@ -267,7 +273,7 @@ click QieBianJi_KaiGuan");
         var animator = Get<Animator>("Trimmer/Model");
         Assert.True(animator.GetBool("QieBianJi_Run") && !animator.GetBool("QieBianJi_Close") && Get<machineLianTiao>("Trimmer/Belt").enabled);
         Then("click QieBianJi_KaiGuan_Close");
-        Assert.True(animator.GetBool("QieBianJi_Close") && !animator.GetBool("QieBianJi_Run"));
+        Assert.True(animator.GetBool("QieBianJi_Close") && !animator.GetBool("QieBianJi_Run") && !Get<machineLianTiao>("Trimmer/Belt").enabled);
     }
 
     [Fact]
@@ -435,6 +441,9 @@ set QieBianJiContr QieBianJiContr.qieBianJiSwitch_Anim QieBianJiContr/Open
 set QieBianJiContr QieBianJiContr.kaiGuanGl QieBianJiContr/Open
 set QieBianJiContr QieBianJiContr.kaiGuanGl_Close QieBianJiContr/Close
 set QieBianJiContr QieBianJiContr.chainAnimArray QieBianJiContr/Belt
+set QieBianJiContr QieBianJiContr.shaGuangJiSwitch_Close_Anim QieBianJiContr/Close
+set ZuPeiJiContr ZuPeiJiContr.zuPeiJiSwitch_Close_Anim ZuPeiJiContr/Close
+set ShaGuangJiContr ShaGuangJiContr.shaGuangJiSwitch_Close_Anim ShaGuangJiContr/Close
 add QieBianJiContr/Belt MeshRenderer
 wait 0.1
 send HongGanJiContr HongGanJiRun
@@ -444,6 +453,9 @@ send QieBianJiContr QieBianJiRun");
         Assert.True(Playing("HongGanJiContr/Model", "HongGanJi") && Playing("ZuPeiJiContr/Model", "ZuPeiJi") && Playing("ShaGuangJiContr/Model", "ShaGuangJi"));
         Assert.True(Get<Animator>("QieBianJiContr/Model").GetBool("QieBianJi_Run") && Get<machineLianTiao>("QieBianJiContr/Belt").enabled);
         Assert.True(Get<machineLianTiao>("HongGanJiContr/Belt").enabled && Flashing("ZuPeiJiContr/Close"));
+        Then("send ZuPeiJiContr ZuPeiJiMachineStop\nsend ShaGuangJiContr ShaGuangJiClose\nsend QieBianJiContr QieBianJiClose");
+        foreach (var type in new[] { "ZuPeiJiContr", "ShaGuangJiContr", "QieBianJiContr" })
+            Assert.False(Get<machineLianTiao>(type + "/Belt").enabled, type);
     }
 
     [Fact]
@@ -456,6 +468,7 @@ set Dryer HongGanJiContr.hongGanJiSwitch_Anim Dryer/Open
 set Dryer HongGanJiContr.kaiGuanGl Dryer/Open
 set Dryer HongGanJiContr.kaiGuanGl_Close Dryer/Close
 set Dryer HongGanJiContr.chainAnimArray Dryer/Belt
+set Dryer HongGanJiContr.hongGanJiSwitch_Colse_Anim Dryer/Close
 add Dryer/Belt MeshRenderer
 wait 0.1
 send Dryer HongGanJiRun
@@ -467,5 +480,9 @@ send Dryer HongGanJiRun";
         Then("wait 1\nsend Dryer HongGanJiStop");
         Assert.False(Get<machineLianTiao>("Dryer/Belt").enabled);
         Assert.True(Flashing("Dryer/Open"));
+        Then("send Dryer HongGanJiRun\nsend Dryer HongGanJiMachineStop");
+        Assert.False(Get<machineLianTiao>("Dryer/Belt").enabled);
+        Then("send Dryer HongGanJiRun");
+        Assert.True(Playing("Dryer/Model", "HongGanJi"));
     }
 }
