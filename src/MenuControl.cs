@@ -56,6 +56,7 @@ public class MenuControl : MonoBehaviour {
 		// Resets the chainsaw cutting mode so clicks on the tree no longer cut after leaving this
 		// mode.
 		hitCutTree.Instance.flag_hitCutYouJv = false;
+		flag_youJv = false;
 		btnMc.SetActive(false);
 		mc_img.SetActive(false);
 		youJv_img.SetActive(false);
@@ -92,6 +93,7 @@ public class MenuControl : MonoBehaviour {
 		btnYouJv.SetActive(false);
 		btnMc.SetActive(false);
 		hitCutTree.Instance.flag_hitCutYouJv = false;
+		flag_youJv = false;
 		mc_img.SetActive(false);
 		youJv_img.SetActive(false);
 		Cursor.visible = true;

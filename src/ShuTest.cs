@@ -15,13 +15,12 @@ public class ShuTest : MonoBehaviour {
     // Use this for initialization
     void Start () {
         tempPos = creatTreeRtf;
-        // Dictionary.Add throws on a duplicate key. These keys use "/", so GetFatherName finds no
-        // parent for them.
+        // Dictionary.Add throws on a duplicate key.
         nameDictionary.Add("a", "一级菜单");
-        nameDictionary.Add("a/a", "二级菜单");
-        nameDictionary.Add("a/b", "二级菜单");
-        nameDictionary.Add("a/b/c", "三级菜单");
-        nameDictionary.Add("a/a/c", "三级菜单");
+        nameDictionary.Add("a-a", "二级菜单");
+        nameDictionary.Add("a-b", "二级菜单");
+        nameDictionary.Add("a-b-c", "三级菜单");
+        nameDictionary.Add("a-a-c", "三级菜单");
         // change maps each key to its own value, so each node's display text is its dictionary
         // value.
         creatTree.CreateTreeView(nameDictionary,false, new Action<string>(onClickLeft), new Action<string>(onClickRight), new Action<string>(onClickEnter), new Action<string>(onClickExit), new Func<string,string>(change));

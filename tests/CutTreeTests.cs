@@ -108,6 +108,8 @@ add Tree BoxCollider
         Assert.False(Get<Animation>("Tree").isPlaying);
         Then("send Menu S39\nsend Menu S38\nwait 0.1\nclick muduan1");
         Assert.False(Get<Animation>("Tree").isPlaying);
+        Run(Felling + "send Menu Main02\nsend Menu S38\nwait 0.1\nsend Menu Main01\nwait 0.1\nclick Tree");
+        Assert.False(Get<Animation>("Tree").isPlaying);
     }
 
     static readonly string Exercise = @"

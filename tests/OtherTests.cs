@@ -28,14 +28,18 @@ set Shu ShuTest.creatTreeRtf Tree/Plane
 set Shu ShuTest.target Target
 set Shu ShuTest.backBtn BackBtn
 wait 0.1");
-        Assert.Equal(new[] { "一级菜单", "二级菜单", "二级菜单", "三级菜单", "三级菜单" },
-            new[] { "a", "a/a", "a/b", "a/b/c", "a/a/c" }.Select(path => Active(path + "#Tree") ? Text(path + "#Tree") : null));
+        string[] rows = { "a", "a-a", "a-b", "a-b-c", "a-a-c" };
+        string[] Shown() => rows.Select(path => Active(path + "#Tree") ? Text(path + "#Tree") : null).ToArray();
+        Assert.Equal(new[] { "一级菜单", null, null, null, null }, Shown());
         Assert.Equal("TreeViewCotrol(Clone)", Get<UnityEngine.UI.ScrollRect>("Tree/Scroll").content.name);
         Then("send a#Tree OnPointerClick Left");
-        Assert.True(Active("a/ChildObj"));
+        Assert.Equal(new[] { "一级菜单", "二级菜单", "二级菜单", null, null }, Shown());
         Assert.Equal(Color.red, Get<UnityEngine.UI.Text>("a#Tree").color);
-        Then("send a#Tree OnPointerExit");
+        Then("send a#Tree OnPointerExit\nsend a-b#Tree OnPointerClick Left");
         Assert.NotEqual(Color.red, Get<UnityEngine.UI.Text>("a#Tree").color);
+        Assert.Equal(new[] { "一级菜单", "二级菜单", "二级菜单", "三级菜单", null }, Shown());
+        Then("send a-b#Tree OnPointerExit");
+        Assert.NotEqual(Color.red, Get<UnityEngine.UI.Text>("a-b#Tree").color);
         Then("send BackBtn OnPointerClick Left\nwait 3");
         Assert.Equal(new Vector3(-127, 0, 0), Obj("Target").transform.position);
     }
