@@ -311,13 +311,18 @@ wait 1");
     [Fact]
     public void WalkingIntoTheColdPressPlaysItOnceEveryFifteenSeconds()
     {
-        const string enter = "send Press/Trigger OnTriggerEnter RigidBodyFPSController\n";
+        const string enter = "go RigidBodyFPSController 5 0 10\nwait 0.1\ngo RigidBodyFPSController 0 0 10\nwait 0.1\n";
         Run(@"
+go Press/Trigger 0 0 10
+add Press/Trigger BoxCollider
+set Press/Trigger BoxCollider.isTrigger true
 add Press/Trigger TriggerPerson
 set Press/Trigger TriggerPerson.lengYaJi Press/Model
+go RigidBodyFPSController 5 0 10
 add RigidBodyFPSController CapsuleCollider
+go Visitor 0.5 0 10
 add Visitor CapsuleCollider
-send Press/Trigger OnTriggerEnter Visitor
+wait 0.1
 ");
         Assert.False(Get<Animation>("Press/Model").isPlaying);
         Then(enter);
@@ -326,6 +331,8 @@ send Press/Trigger OnTriggerEnter Visitor
         Assert.False(Playing("Press/Model", "LengYaJi"));
         Then("wait 13\n" + enter);
         Assert.True(Playing("Press/Model", "LengYaJi"));
+        Then("wait 15.5");
+        Assert.False(Playing("Press/Model", "LengYaJi"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // The engine stand-in's scene and frame loop; not Unity. It keeps the open scene's objects, wakes,
-// starts and updates scripts, delivers OnMouseDown, runs invokes, coroutines, animation clocks and
+// starts and updates scripts, delivers OnMouseDown, then OnTriggerEnter where a trigger's box and
+// another collider's box start to overlap, runs invokes, coroutines, animation clocks and
 // tweens, then destroys objects and loads scenes at the end of the frame. The host
 // (examples/Player) steps it and feeds it input.
 using System;
@@ -27,6 +28,7 @@ namespace StandIn
         static readonly List<Object> doomed = new List<Object>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string pendingScene;
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         /// <summary>Where Debug.Log lines and script exceptions go.</summary>
         public static Action<string> Output = Console.WriteLine;
@@ -50,7 +52,7 @@ namespace StandIn
             CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             foreach (var go in objects.ToArray()) DestroyTree(go);
             foreach (var asset in Assets.Values) asset.destroyed = true;
-            objects.Clear(); scripts.Clear(); routines.Clear(); invokes.Clear(); tweens.Clear(); doomed.Clear();
+            objects.Clear(); scripts.Clear(); routines.Clear(); invokes.Clear(); tweens.Clear(); doomed.Clear(); touching.Clear();
             Assets.Clear(); BuildList.Clear(); PlayerPrefs.values.Clear();
             pendingScene = null; SceneName = "Scene"; SceneIndex = 0; QuitRequested = false;
             FrameCount = 0; Time.time = 0; MousePosition = Vector3.zero; Cursor.visible = true;
@@ -72,6 +74,7 @@ namespace StandIn
                 foreach (MonoBehaviour s in hit.collider.gameObject.GetComponents(typeof(MonoBehaviour))) Call(s, "OnMouseDown");
             if (input != null) Guard(input);
             foreach (var s in scripts.ToArray()) if (s.started && s.enabled && Live(s)) Call(s, "Update");
+            RunTriggers();
             RunInvokes();
             RunRoutines();
             foreach (var a in SceneComponents<Animation>().ToArray()) if (a.gameObject.activeInHierarchy) a.Tick(DeltaTime);
@@ -82,6 +85,24 @@ namespace StandIn
             if (pendingScene != null) LoadNow();
             Array.Clear(ButtonDown, 0, 3);
             InFrame = false;
+        }
+
+        /// <summary>OnTriggerEnter on both objects, each given the other's collider, for each enabled
+        /// trigger and other enabled collider whose boxes overlap now and did not in the last frame.</summary>
+        static void RunTriggers()
+        {
+            var live = SceneComponents<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (var trigger in live.Where(c => c.isTrigger))
+                foreach (var other in live)
+                {
+                    if (other.gameObject == trigger.gameObject || now.Contains((other, trigger)) || !Physics.Overlap(trigger, other)) continue;
+                    now.Add((trigger, other));
+                    if (touching.Contains((trigger, other)) || touching.Contains((other, trigger))) continue;
+                    foreach (MonoBehaviour s in trigger.gameObject.GetComponents(typeof(MonoBehaviour))) Call(s, "OnTriggerEnter", new object[] { other });
+                    foreach (MonoBehaviour s in other.gameObject.GetComponents(typeof(MonoBehaviour))) Call(s, "OnTriggerEnter", new object[] { trigger });
+                }
+            touching = now;
         }
 
         static bool Live(MonoBehaviour s) => !s.destroyed && s.gameObject.inScene && s.gameObject.activeInHierarchy && !doomed.Contains(s.gameObject);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine services and built-in components: Time, Input, Cursor, Debug,
-// PlayerPrefs, Resources, Application, Camera, Physics and the colliders, Renderer and Material,
+// PlayerPrefs, Resources, Application, Camera, Physics and the colliders (isTrigger), Renderer and Material,
 // ParticleSystem, Animation, Animator, WWW and SceneManager. Not Unity: each does the plain thing
 // that DESIGN.md lays out (orthographic camera along +z, box colliders, placeholder clips of 1 s).
 using System;
@@ -68,6 +68,21 @@ namespace UnityEngine
     {
         static float At(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
 
+        /// <summary>Half the collider's box: its size times the object's scale.</summary>
+        static Vector3 Half(Collider c)
+        {
+            var size = c.Size;
+            var scale = c.transform.localScale;
+            return new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), Math.Abs(size.z * scale.z)) / 2;
+        }
+
+        /// <summary>Whether the two colliders' boxes overlap.</summary>
+        internal static bool Overlap(Collider a, Collider b)
+        {
+            Vector3 d = a.transform.position - b.transform.position, h = Half(a) + Half(b);
+            return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
+        }
+
         /// <summary>The nearest enabled collider on an active object whose box the ray passes through.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
@@ -76,9 +91,7 @@ namespace UnityEngine
             foreach (var c in Engine.SceneComponents<Collider>())
             {
                 if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
-                var size = c.Size;
-                var scale = c.transform.localScale;
-                var half = new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), Math.Abs(size.z * scale.z)) / 2;
+                var half = Half(c);
                 float near = 0, far = float.MaxValue;
                 for (int axis = 0; axis < 3 && near <= far; axis++)
                 {
@@ -102,8 +115,9 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
         internal virtual Vector3 Size => Vector3.one;
-        public override string ToString() => GetType().Name + (enabled ? "" : " (disabled)");
+        public override string ToString() => GetType().Name + (isTrigger ? " trigger" : "") + (enabled ? "" : " (disabled)");
     }
 
     public class BoxCollider : Collider
