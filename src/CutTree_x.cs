@@ -103,9 +103,12 @@ public class CutTree_x : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(2))
         {
-            // A middle click cancels measuring and restores the cursor, but not while the tape
-            // animation is still playing.
-            if (!JuanChiModel.GetComponent<Animation>().IsPlaying("CeLiang"))
+            // A middle click cancels measuring and restores the cursor, but not while a section's
+            // tape animation is still playing.
+            bool ceLiang = false;
+            for (int i = 0; i < JuanChiModel_0.Length; i++)
+                ceLiang |= JuanChiModel_0[i].GetComponent<Animation>().IsPlaying("CeLiang");
+            if (!ceLiang)
             {
                 cutTreeState[4] = false;
                 ResetMouseImage();

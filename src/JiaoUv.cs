@@ -15,8 +15,8 @@ public class JiaoUv : MonoBehaviour
     // Update is called once per frame
     void Update()  //update中动态更新材质的offset
     {
-        // Uses Time.time directly, so the speed field has no effect; at 3 s the offset is 3.
-        float offset = Time.time * 1;
+        // At 3 s with the default speed the offset is -3.
+        float offset = Time.time * speed;
         GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0f, offset);
     }
 }

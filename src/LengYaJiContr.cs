@@ -74,8 +74,8 @@ public class LengYaJiContr : MonoBehaviour
         RaycastHit hitInfo;
         if (Physics.Raycast(mouseRay, out hitInfo))
         {
-            // Only colliders whose parent is named Ani@LengYa count, and the parent must exist.
-            if (Input.GetMouseButtonDown(0) && hitInfo.collider.transform.parent.gameObject.name == "Ani@LengYa")
+            // Only colliders whose parent is named Ani@LengYa count.
+            if (Input.GetMouseButtonDown(0) && hitInfo.collider.transform.parent != null && hitInfo.collider.transform.parent.gameObject.name == "Ani@LengYa")
             {
                 if (hitInfo.collider.gameObject.name == "LY_MuBan02" || hitInfo.collider.gameObject.name == "LY_MuBan03" || hitInfo.collider.gameObject.name == "LY_MuBan04" || hitInfo.collider.gameObject.name == "LY_MuBan05")
                 {

@@ -59,8 +59,7 @@ public class LengYaJi_1 : MonoBehaviour {
         {
             if (Input.GetMouseButtonDown(0))//左击有效
             {
-                // Throws if the hit collider has no parent.
-                if (hit.collider.transform.parent.gameObject.name == "Ani@LengYa_1")
+                if (hit.collider.transform.parent != null && hit.collider.transform.parent.gameObject.name == "Ani@LengYa_1")
                 {
                     // Any of the four plate names is accepted, but whatever was hit, the action
                     // applies to muBanArray[count]. Only that plate's collider is enabled, which

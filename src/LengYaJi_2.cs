@@ -45,8 +45,8 @@ public class LengYaJi_2 : MonoBehaviour {
         lengYaJi_Anim.Play("LengYaJi");	
 		kaiGuanGl.FlashingOff();
 		
-		// Both timers are independent, so pressing the switch again queues another panel and
-		// another reset.
+		// Pressing the switch again restarts both timers from this run.
+		CancelInvoke();
 		Invoke("ZhiShiDian",6.5f);
 		Invoke("ResetLengYaJi",15f);
 	}

@@ -7,8 +7,7 @@ using UnityEngine.SceneManagement;
 
 public class MenuControl : MonoBehaviour {
 	/// <summary>
-	/// Instance is only set in start(), which Unity does not call as a lifecycle method, so it
-	/// stays null unless assigned elsewhere.
+	/// Set in Start, which also hides the menu buttons until they are opened.
 	/// </summary>
 	public static MenuControl Instance;
 	public GameObject btnMain01;
@@ -26,7 +25,7 @@ public class MenuControl : MonoBehaviour {
 	private bool isBtn03UpDown = true;
 	public GameObject modTree;
 
-	void start() {
+	void Start() {
 		if(Instance == null) {
 			Instance = this;
 		}
@@ -81,6 +80,7 @@ public class MenuControl : MonoBehaviour {
 		btnMain01.SetActive(false);
 		// isBtn03UpDown toggles the submenu: true means collapsed, so the next click opens it.
 		if(isBtn03UpDown) {
+			btnMain02.SetActive(true);
 			btnMain02.transform.DOScaleY(1, 0.8f);
 			isBtn03UpDown = false;
 			SwitchSceneInfor.instance.flag = true;
@@ -102,6 +102,7 @@ public class MenuControl : MonoBehaviour {
 	public void S11() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
+		isBtn03UpDown = true;
 
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
@@ -109,12 +110,14 @@ public class MenuControl : MonoBehaviour {
 	public void S12() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
+		isBtn03UpDown = true;
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
 	}
 	public void S13() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
+		isBtn03UpDown = true;
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
 	}

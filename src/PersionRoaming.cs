@@ -17,14 +17,14 @@ public class PersionRoaming : MonoBehaviour {
 	/// flag starts true, so the tour runs as soon as the scene starts.
 	/// </summary>
 	public bool flag = true;
-	Transform temp;
+	Vector3 temp;
 
 	void Start() {
 		if(Instance == null) {
 			Instance = this;
 		}
-		// temp holds the Transform itself, not a copy, so its position follows the moving camera.
-		temp = manYouCamra.transform;
+		// temp keeps the camera's start position, which it gets back when the tour ends.
+		temp = manYouCamra.transform.position;
 	}
 
 	void Update() {
@@ -65,7 +65,7 @@ public class PersionRoaming : MonoBehaviour {
 				flag = false;
 				FPSController00.SetActive(true);
 				manYouCamra.SetActive(false);
-				manYouCamra.transform.position =temp.position ;
+				manYouCamra.transform.position =temp ;
 			}
 		}
 	}

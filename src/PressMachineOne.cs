@@ -37,7 +37,8 @@ public class PressMachineOne : MonoBehaviour
 
     public void ReYaJiRun() //按键运行方法
     {
-        // True only after the eighth plate, and cleared here so a second press does nothing.
+        // True only after the eighth plate, and cleared here and by the reset so a second press
+        // does nothing.
         if (reYaJiRun_State)
         {
             reYaJiSwitch_Anim.Play("XuanQieJi_KaiGuan");
@@ -51,6 +52,8 @@ public class PressMachineOne : MonoBehaviour
     public void ResetMachine() //重置方法
     {
         reYaJi_Anim.Play("ResetAnim");
+        reYaJiRun_State = false;
+        kaiGuan.FlashingOff();
 
         count = 1;
         j = 0;

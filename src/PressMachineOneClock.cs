@@ -63,6 +63,10 @@ public class PressMachineOneClock : MonoBehaviour
     public void ResetMachine() //重置方法
     {
         reYaJi_Anim.Play("ResetAnim");
+        // A clock still to open stays shut; one already open closes on its own timer.
+        CancelInvoke("OpenClock");
+        reYaJiRun_State = false;
+        kaiGuan.FlashingOff();
 
         // count starts at 1 because target 0 is lit just below. j also picks the clip, so j = 0
         // plays "MuBan1".

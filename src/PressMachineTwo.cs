@@ -53,6 +53,11 @@ public class PressMachineTwo : MonoBehaviour
     public void ResetMachine() //重置方法
     {
         reYaJi_Anim.Play("ResetAnim");
+        // A run still under way stops here; a panel already shown closes on its own timer.
+        CancelInvoke("ZhiShiDian");
+        StopAllCoroutines();
+        reYaJiRun_State = false;
+        kaiGuan.FlashingOff();
 
         // count starts at 1 because target 0 is lit below. j picks both the plate and the clip
         // "MuBan" + (j + 1).
@@ -65,6 +70,8 @@ public class PressMachineTwo : MonoBehaviour
 
         for (i = 0; i < tsTuBanArray.Length; i++)
         {
+            // Loading hides each clicked target, so the reset shows them again.
+            tsTuBanArray[i].SetActive(true);
             tsTuBanArray[i].GetComponent<BoxCollider>().enabled = false;
         }
         // Only the lit target has an enabled collider, which forces the click order.

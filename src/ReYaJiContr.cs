@@ -49,6 +49,8 @@ public class ReYaJiContr : MonoBehaviour
 	public  void ResetMachine()
 	{
 		reYaJi_Anim.Play("ResetAnim");
+		reYaJiRun_State = false;
+		kaiGuan.FlashingOff();
 		count = 1;
 		j=0;
 		i=0;

@@ -55,7 +55,7 @@ public class TextScript :MonoBehaviour, IModuleInterface {
     {
         get
         {
-            return (int)MyObj.preferredHeight;
+            return (int)MyObj.preferredWidth;
         }
     }
     /// <summary>

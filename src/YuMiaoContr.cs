@@ -27,9 +27,9 @@ public class YuMiaoContr : MonoBehaviour {
     /// </summary>
     private int[] clickCount = new int[8];//当前点击的孔数组
     /// <summary>
-    /// Completed digs, plantings and fills. Once one reaches 8, Update hides that tool's image and
-    /// shows the pointer every frame, so selecting that tool again shows it only until the next
-    /// Update.
+    /// Completed digs, plantings and fills. Once one reaches 8, Update hides that tool's image
+    /// whenever it shows and brings the pointer back, so selecting that tool again shows it only
+    /// until the next Update.
     /// </summary>
     private int[] count = new int[3];//每个动作应该做八次
 
@@ -108,18 +108,18 @@ public class YuMiaoContr : MonoBehaviour {
         ClickMiddleBtn();
         //每次种树完工具标签应该消失，并且光标和以前一样
         //1.铁铲工具的行为
-        if (count[0] == 8)
+        if (count[0] == 8 && spadeImage.activeSelf)
         {
             spadeImage.SetActive(false);
             Cursor.visible = true;
         }
         //2.整个幼苗树木的行为
-        if (count[1] == 8)
+        if (count[1] == 8 && sapLingImage.activeSelf)
         {
             sapLingImage.SetActive(false);
             Cursor.visible = true;
         }
-        if (count[2] == 8)
+        if (count[2] == 8 && tianTuImage.activeSelf)
         {
             tianTuImage.SetActive(false);
             Cursor.visible = true;

@@ -88,17 +88,17 @@ public class YuMiaoContr_1 : MonoBehaviour {
 
 		ClickMiddleBtn();
 
-		// Hiding is re-applied every frame once a count reaches 4, overriding later tool selection
-		// icons.
-		if(count[0] == 4) {
+		// Once a count reaches 4, that tool's icon is hidden whenever it shows, and the cursor
+		// comes back.
+		if(count[0] == 4 && spadeImage.activeSelf) {
 			spadeImage.SetActive(false);
 			Cursor.visible = true;
 		}
-		if(count[1] == 4) {
+		if(count[1] == 4 && sapLingImage.activeSelf) {
 			sapLingImage.SetActive(false);
 			Cursor.visible = true;
 		}
-		if(count[2] == 4) {
+		if(count[2] == 4 && tianTuImage.activeSelf) {
 			tianTuImage.SetActive(false);
 			Cursor.visible = true;
 		}

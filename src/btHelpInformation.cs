@@ -56,5 +56,7 @@ public class btHelpInformation : MonoBehaviour, IPointerEnterHandler, IPointerEx
 
 	public void OnPointerExit(PointerEventData eventData) {
 		btnInformation.SetActive(false);
+		tsInformation_state = false;
+		tsInformation_Times = 3f;
 	}
 }

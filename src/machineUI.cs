@@ -170,9 +170,8 @@ public class machineUI : MonoBehaviour {
        // opens that machine's knowledge panel and returns the button. The sprite index passed on
        // has to match the order of ZhiShiDianImage.
        fPSController.transform.position = new Vector3(16, 0.35f, -29f);
-	   // isBtn03UpDown is not reset here, so after picking an entry the next BtnMain03 click takes
-	   // the fold branch again before the list can unfold.
 	   jiaGongLieBiao.transform.DOScaleY(0f, 0.3f); 
+	   isBtn03UpDown =true;
 	   zhiShiDian.SetActive(true);
 	   ZhiShiDianInforSet(0);
 	   iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -185,6 +184,7 @@ public class machineUI : MonoBehaviour {
     {
        fPSController.transform.position = new Vector3(16, 0.35f,-15f);
 	   jiaGongLieBiao.transform.DOScaleY(0f, 0.3f);
+	   isBtn03UpDown =true;
 	   zhiShiDian.SetActive(true);
 	   ZhiShiDianInforSet(1);
 	   iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -197,6 +197,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = Vector3.zero + new Vector3(16,0.35f,17);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 	    ZhiShiDianInforSet(2);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -209,6 +210,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = new Vector3(1,0.35f,20);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 	    ZhiShiDianInforSet(3);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -221,6 +223,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = new Vector3(6,0.35f,-11);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 		ZhiShiDianInforSet(4);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -235,6 +238,7 @@ public class machineUI : MonoBehaviour {
 		// Shows knowledge sprite 4, the same as BtnMain03_05, but from a different position.
 		fPSController.transform.position = new Vector3(-10,0.35f,8);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 		ZhiShiDianInforSet(4);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -247,6 +251,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = new Vector3(-8,0.35f,4);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 		ZhiShiDianInforSet(5);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
@@ -259,6 +264,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = new Vector3(6,0.35f,8);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		// Puts the press's plates back to their start state before the player arrives. This throws
 		// if no LengYaJiContr instance exists in the scene.
 		LengYaJiContr.instance.ResetLengYaJi();
@@ -275,6 +281,7 @@ public class machineUI : MonoBehaviour {
 		// Only moves the player; no knowledge panel opens and player movement stays enabled.
 		fPSController.transform.position = new Vector3(-8,0.35f,13);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);
 	}
 	
@@ -285,6 +292,7 @@ public class machineUI : MonoBehaviour {
 	{
 		fPSController.transform.position = new Vector3(-7.5f,0.35f,-20);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
+		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
 		ZhiShiDianInforSet(7);
 		iTween.MoveTo(JiaJuJiaoGongBtn,JiaJuJiaoGongBtnPos,1);

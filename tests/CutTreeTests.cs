@@ -50,7 +50,7 @@ add Tree BoxCollider
         Assert.Equal(0.7071f, Obj("TourCamera").transform.position.z, 3);
         Then("wait 0.5");
         Assert.True(Active("FPSController00") && !Active("TourCamera"));
-        Assert.Equal(new Vector3(2, 0, 2), Obj("TourCamera").transform.position);
+        Assert.Equal(Vector3.zero, Obj("TourCamera").transform.position);
         Assert.False(Get<PersionRoaming>("Tour").flag);
     }
 
@@ -69,9 +69,13 @@ add Tree BoxCollider
     [Fact]
     public void MachineMenuUnfoldsAndFoldsAndItsButtonsLoadTheMachineScene()
     {
-        Run(Felling + "send Menu Main03\nwait 0.8");
+        Run(Felling);
+        Assert.False(Active("UI/Main02") || Active("UI/BtnYouJv"));
+        Then("send Menu Main03\nwait 0.8");
         Assert.Equal(1, Obj("UI/Main02").transform.localScale.y, 3);
-        Assert.True(SwitchSceneInfor.instance.flag);
+        Assert.True(SwitchSceneInfor.instance.flag && Active("UI/Main02"));
+        Then("send Menu S11\nsend Menu Main03\nwait 0.8");
+        Assert.True(Active("UI/Main02"));
         Then("send Menu Main03\nwait 0.8");
         Assert.Equal(0, Obj("UI/Main02").transform.localScale.y, 3);
         var output = Then("send YouJu SetActive true\nsend Menu S35");

@@ -190,6 +190,8 @@ send Info SetActive false") + LoadPlates("Box_2_2_1Zu") + "click ReYaJi_2_1_KaiG
         Assert.False(Active("Info"));
         Then("wait 10");
         Assert.True(Playing("Press/Model", "FanKai"));
+        Then("send Press ResetMachine\n" + LoadPlates("Box_2_2_1Zu") + "click ReYaJi_2_1_KaiGuan");
+        Assert.True(Active("Plates/P8") && Playing("Press/Model", "XiaYa"));
     }
 
     [Fact]
@@ -356,7 +358,7 @@ wait 1");
         Assert.Equal((2 * t, 0f), (Offset("Belts/A").x, Offset("Belts/A").y));
         Assert.Equal((0f, t), (Offset("Belts/B").x, Offset("Belts/B").y));
         Assert.Equal((t, 0f), (Offset("Belts/C").x, Offset("Belts/C").y));
-        Assert.Equal((0f, t), (Offset("Belts/D").x, Offset("Belts/D").y));
+        Assert.Equal((0f, -t), (Offset("Belts/D").x, Offset("Belts/D").y));
         Assert.Equal((t, 0f), (Offset("Belts/E").x, Offset("Belts/E").y));
     }
 

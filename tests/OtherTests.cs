@@ -31,6 +31,7 @@ wait 0.1");
         string[] rows = { "a", "a-a", "a-b", "a-b-c", "a-a-c" };
         string[] Shown() => rows.Select(path => Active(path + "#Tree") ? Text(path + "#Tree") : null).ToArray();
         Assert.Equal(new[] { "一级菜单", null, null, null, null }, Shown());
+        Assert.Equal(56, Get<TextScript>("a#Tree").DesiredWidth);
         Assert.Equal("TreeViewCotrol(Clone)", Get<UnityEngine.UI.ScrollRect>("Tree/Scroll").content.name);
         Then("send a#Tree OnPointerClick Left");
         Assert.Equal(new[] { "一级菜单", "二级菜单", "二级菜单", null, null }, Shown());
@@ -61,6 +62,13 @@ wait 0.1");
         Assert.True(Active("a-b#Tree") && Active("a-b-c#Tree") && Active("a-b-c/ChildObj"));
         main.GetExtantObject("a").DataManager.FoldToggle(true);
         Assert.False(Active("a-b-c#Tree"));
+        var scroll = Get<UnityEngine.UI.ScrollRect>("Tree/Scroll");
+        Frame(() => { manage.Clear(); manage.CreateTreeView(names, false, null, null, null, null, path => names[path]); });
+        var rebuilt = scroll.content;
+        Assert.True(rebuilt && rebuilt != main.GetComponent<RectTransform>() && Active("a#Tree"));
+        Frame(() => manage.CreateTreeView(names, true, null, null, null, null, path => names[path]));
+        Frame(() => { manage.Clear(); manage.CreateTreeView(names, false, null, null, null, null, path => names[path]); });
+        Assert.True(scroll.content == rebuilt && rebuilt.gameObject.activeSelf);
     }
 
     [Fact]

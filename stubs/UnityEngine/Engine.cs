@@ -77,7 +77,8 @@ namespace StandIn
             RunTriggers();
             RunInvokes();
             RunRoutines();
-            foreach (var a in SceneComponents<Animation>().ToArray()) if (a.gameObject.activeInHierarchy) a.Tick(DeltaTime);
+            // As in Unity, an Animation stops when its object is deactivated.
+            foreach (var a in SceneComponents<Animation>().ToArray()) if (a.gameObject.activeInHierarchy) a.Tick(DeltaTime); else a.Stop();
             RunTweens();
             foreach (var o in doomed.ToArray())
                 if (o is GameObject go) DestroyTree(go); else if (o is Component c) DestroyComponent(c);
@@ -334,6 +335,10 @@ namespace StandIn
 
         internal static void Invoke(MonoBehaviour owner, string method, float time) => invokes.Add((Time.time + time, owner, method));
 
+        /// <summary>Drops the owner's pending invokes: all of them, or those of one method.</summary>
+        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
+            invokes.RemoveAll(i => i.owner == owner && (method is null || i.method == method));
+
         static void RunInvokes()
         {
             foreach (var inv in invokes.Where(i => i.due <= Time.time + 1e-4f).ToArray())
@@ -357,6 +362,8 @@ namespace StandIn
             if (Advance(r)) routines.Add(r);
             return new Coroutine();
         }
+
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         static bool Advance(Routine r)
         {

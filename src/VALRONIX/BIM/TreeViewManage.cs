@@ -36,8 +36,8 @@ namespace VALRONIX.BIM
         public void CreateTreeView(Dictionary<string, string> nameDictionary, bool isSearch, Action<string> onLeft, Action<string> onRight, Action<string> onEnter, Action<string> onExit, Func<string, string> addFunction)
         {
             // The search tree is rebuilt on every search call and the old one is destroyed. The
-            // main tree is built only once, so later non-search calls just re-point the scroll
-            // content at the tree already shown.
+            // main tree is built once, and again after Clear destroys it, so other non-search
+            // calls just re-point the scroll content at the tree already shown.
             if (isSearch)
             {
                 if (treeViewMain != null)
@@ -62,6 +62,13 @@ namespace VALRONIX.BIM
                 //创建单位管线树状图的窗口
                 CreateTree(nameDictionary, onLeft, onRight, onEnter, onExit, addFunction, out treeViewGameObject, out treeViewMain);
 
+                currentTreeViewMain = treeViewMain;
+                TreeViewControlGameObject = treeViewGameObject;
+            }
+            else if (TreeViewControlGameObject == null)
+            {
+                // After Clear of the search tree, the hidden main tree is shown again.
+                treeViewMain.gameObject.SetActive(true);
                 currentTreeViewMain = treeViewMain;
                 TreeViewControlGameObject = treeViewGameObject;
             }
@@ -262,9 +269,12 @@ namespace VALRONIX.BIM
         /// </summary>
         public void Clear()
         {
-            // Destroys only the tree now shown. The TreeViewMain fields are not reset.
+            // Destroys only the tree now shown. Like the search tree's, the main tree's field is
+            // cleared before Destroy, so the next non-search call builds it again.
             var tempObj = TreeViewControlGameObject;
             TreeViewControlGameObject = null;
+            if (tempObj == treeViewGameObject)
+                treeViewMain = null;
             if (tempObj)
                 GameObject.Destroy(tempObj);
 
