@@ -145,7 +145,7 @@ public class CutTree_x : MonoBehaviour {
                         // The next highlight waits 2 s, presumably so the felling animation can
                         // play first.
                         yield return new WaitForSeconds(2);
-                        ZhiTiaoArray[0].gameObject.GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
+                        ZhiTiaoArray[0].GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
                     }
                     //切分直条夹到
                     if (QuZhiJianCeHit(hit.collider.gameObject) && (!cutTreeState[1]) && (cutTreeState[2]))
@@ -159,9 +159,9 @@ public class CutTree_x : MonoBehaviour {
                         // tape, and the second stump is highlighted.
                         if (QuZhiJianCeIndex(hit.collider.gameObject) == 5)
                         {
-                            ZhiTiaoArray[5].gameObject.GetComponent<HighlightableObject>().FlashingOff();
-                            shuZhuangArray[1].gameObject.SetActive(true);
-                            shuZhuangArray[1].gameObject.GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
+                            ZhiTiaoArray[5].GetComponent<HighlightableObject>().FlashingOff();
+                            shuZhuangArray[1].SetActive(true);
+                            shuZhuangArray[1].GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
                             cutTreeState[2] = false;
                             JvZiBtn.SetActive(false);
                             JuanChiBtn.SetActive(true);
@@ -188,7 +188,7 @@ public class CutTree_x : MonoBehaviour {
                         // up.
                         if (JieDuanCeIndex(hit.collider.gameObject) == 6)
                         {
-                            shuZhuangArray[6].gameObject.GetComponent<HighlightableObject>().FlashingOff();
+                            shuZhuangArray[6].GetComponent<HighlightableObject>().FlashingOff();
                             BiaoChi[JieDuanCeIndex(hit.collider.gameObject) - 1].SetActive(false);
                             JuanChiModel_0[JieDuanCeIndex(hit.collider.gameObject) - 1].SetActive(false);
                             cutTreeState[3] = false;
@@ -266,11 +266,11 @@ public class CutTree_x : MonoBehaviour {
         //实现下一及直条闪烁
         if (index < ZhiTiaoArray.Length - 1)
         {
-            ZhiTiaoArray[index + 1].gameObject.SetActive(true);
-            ZhiTiaoArray[index + 1].gameObject.GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
+            ZhiTiaoArray[index + 1].SetActive(true);
+            ZhiTiaoArray[index + 1].GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
             //关闭当前指
-            ZhiTiaoArray[index].gameObject.SetActive(false);
-            ZhiTiaoArray[index].gameObject.GetComponent<HighlightableObject>().FlashingOff();
+            ZhiTiaoArray[index].SetActive(false);
+            ZhiTiaoArray[index].GetComponent<HighlightableObject>().FlashingOff();
         }
         return index;
     }
@@ -324,11 +324,11 @@ public class CutTree_x : MonoBehaviour {
         {
             if (index <= 5)
             {
-                shuZhuangArray[index + 1].gameObject.SetActive(true);
-                shuZhuangArray[index + 1].gameObject.GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
+                shuZhuangArray[index + 1].SetActive(true);
+                shuZhuangArray[index + 1].GetComponent<HighlightableObject>().FlashingOn(Color.clear, Color.red, 0.8f);
             }
-            shuZhuangArray[index].gameObject.SetActive(false);
-            shuZhuangArray[index].gameObject.GetComponent<HighlightableObject>().FlashingOff();
+            shuZhuangArray[index].SetActive(false);
+            shuZhuangArray[index].GetComponent<HighlightableObject>().FlashingOff();
         }
         return index;
     }

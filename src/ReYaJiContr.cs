@@ -53,7 +53,6 @@ public class ReYaJiContr : MonoBehaviour
 		kaiGuan.FlashingOff();
 		count = 1;
 		j=0;
-		i=0;
 		for(i=0;i<tuBanArray.Length;i++)
 		{
 			tuBanArray[i].SetActive(false);
@@ -72,8 +71,7 @@ public class ReYaJiContr : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 		RaycastHit hit;
-		bool isRaycast = Physics.Raycast(ray, out hit);
-		if (isRaycast&&Input.GetMouseButtonDown(0)) 
+		if (Physics.Raycast(ray, out hit)&&Input.GetMouseButtonDown(0)) 
 		{
 			if (hit.collider.gameObject.name == "RY_TuoPan_05" || hit.collider.gameObject.name == "RY_TuoPan_06" ||hit.collider.gameObject.name == "RY_TuoPan_07" ||hit.collider.gameObject.name == "RY_TuoPan_08" ||hit.collider.gameObject.name == "RY_TuoPan_09" ) 
 			{
@@ -86,11 +84,9 @@ public class ReYaJiContr : MonoBehaviour
 					// Disabling the clicked collider stops the same tray from loading a second
 					// board.
 					hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
-					i=0;
-					while(i<tsTuBanArray.Length)
+					for(i=0;i<tsTuBanArray.Length;i++)
 					{
 						tsTuBanArray[i].GetComponent<HighlightableObject>().FlashingOff();
-						i++;
 					}
 					// count starts at 1 because tray 0 was already enabled by the reset.
 					if(count<tsTuBanArray.Length)

@@ -1,4 +1,3 @@
-using System;
 using VALRONIX.BIM;
 
 using System.Collections.Generic;
@@ -23,7 +22,7 @@ public class ShuTest : MonoBehaviour {
         nameDictionary.Add("a-a-c", "三级菜单");
         // change maps each key to its own value, so each node's display text is its dictionary
         // value.
-        creatTree.CreateTreeView(nameDictionary,false, new Action<string>(onClickLeft), new Action<string>(onClickRight), new Action<string>(onClickEnter), new Action<string>(onClickExit), new Func<string,string>(change));
+        creatTree.CreateTreeView(nameDictionary,false, onClickLeft, onClickRight, onClickEnter, onClickExit, change);
 
         EventTriggerListener.Get(backBtn).onLeftClick += ClickBackUiBtn;
     }
@@ -54,8 +53,7 @@ public class ShuTest : MonoBehaviour {
 
     string change(string ss)
     {
-        ss = nameDictionary[ss];
-        return ss;
+        return nameDictionary[ss];
 
     }
 

@@ -17,11 +17,11 @@ public class SwitchSceneInfor : MonoBehaviour
         if (instance == null)
         {
             instance = this;
-            DontDestroyOnLoad(transform.gameObject);
+            DontDestroyOnLoad(gameObject);
         }
         else
         {
-            Destroy(transform.gameObject);
+            Destroy(gameObject);
         }
     }
     void Start()
@@ -43,25 +43,25 @@ public class SwitchSceneInfor : MonoBehaviour
 
                     break;
                 case PersonPos.hongGanji:              
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(16f, 0.88f, -17f);                  
+                    GameObject.Find("FPSController").transform.position = new Vector3(16f, 0.88f, -17f);                  
                     break;
                 case PersonPos.tuJiaoJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(14.5f, 0.88f, 17f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(14.5f, 0.88f, 17f);
                     break;
                 case PersonPos.zuPeiJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(0.3f, 0.88f, 17.5f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(0.3f, 0.88f, 17.5f);
                     break;
                 case PersonPos.reYaJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(-8f, 0.88f, 14.5f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(-8f, 0.88f, 14.5f);
                     break;
                 case PersonPos.shaGuangJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(-8f, 0.88f, 4.5f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(-8f, 0.88f, 4.5f);
                     break;
                 case PersonPos.lengYaJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(-10f, 0.88f, -9f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(-10f, 0.88f, -9f);
                     break;
                 case PersonPos.qieBianJi:
-                    GameObject.Find("FPSController").transform.position = Vector3.zero + new Vector3(-8f, 0.88f, -25f);
+                    GameObject.Find("FPSController").transform.position = new Vector3(-8f, 0.88f, -25f);
                     break;
                 // Other values move nothing but still clear flag.
                 default:

@@ -217,10 +217,10 @@ public class TextScript :MonoBehaviour, IModuleInterface {
     {
 
 
-        EventTriggerListener.Get(gameObject).onLeftClick += new EventTriggerListener.ToolDelegate(LeftClick);
-        EventTriggerListener.Get(gameObject).onRightClick += new EventTriggerListener.ToolDelegate(RightClick);
-        EventTriggerListener.Get(gameObject).onEnter += new EventTriggerListener.ToolDelegate(Enter);
-        EventTriggerListener.Get(gameObject).onExit += new EventTriggerListener.ToolDelegate(Exit);
+        EventTriggerListener.Get(gameObject).onLeftClick += LeftClick;
+        EventTriggerListener.Get(gameObject).onRightClick += RightClick;
+        EventTriggerListener.Get(gameObject).onEnter += Enter;
+        EventTriggerListener.Get(gameObject).onExit += Exit;
 
         // The size and pivot set in SizeEvent go to the parent's RectTransform. Until Start runs,
         // this is null and SizeEvent does nothing.

@@ -29,7 +29,7 @@ public class TriggerPerson : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Matches by object name, so renaming the player controller stops the trigger.
-        if (other.gameObject.gameObject.name=="RigidBodyFPSController")
+        if (other.gameObject.name=="RigidBodyFPSController")
         {
             if (lengYaJi.IsPlaying("LengYaJi") == false && isPlay == true)
             {

@@ -195,7 +195,7 @@ public class machineUI : MonoBehaviour {
     /// </summary>
 	public void BtnMain03_03()
 	{
-		fPSController.transform.position = Vector3.zero + new Vector3(16,0.35f,17);
+		fPSController.transform.position = new Vector3(16,0.35f,17);
 		jiaGongLieBiao.transform.DOScaleY(0f,0.3f);
 		isBtn03UpDown =true;
 		zhiShiDian.SetActive(true);
@@ -314,7 +314,7 @@ public class machineUI : MonoBehaviour {
     /// <param name="index"></param>
 	void ZhiShiDianInforSet(int index)
 	{
-		ZhiShiDian.GetComponent<Image>().sprite = ZhiShiDianImage[index];
+		ZhiShiDian.sprite = ZhiShiDianImage[index];
 		// 1 puts a vertical scrollbar at the top, so each newly shown image starts from its
 		// beginning.
 		zhiShiDian_Scrollbar.value = 1;

@@ -107,8 +107,7 @@ namespace VALRONIX.BIM
             // Each call makes a new copy of the prefab at Resources path
             // "UIControl/TreeViewCotrol". Passing false to SetParent keeps its local layout values
             // instead of its world position.
-            GameObject tempBrowserTreeViewgameObject = Instantiate(Resources.Load("UIControl/TreeViewCotrol")) as GameObject;
-            controlGameObject = tempBrowserTreeViewgameObject;
+            controlGameObject = Instantiate(Resources.Load("UIControl/TreeViewCotrol")) as GameObject;
             controlGameObject.transform.SetParent(TreeViewPlane.transform, false);
             treeView = controlGameObject.GetComponent<TreeViewMain>();
 
@@ -116,8 +115,7 @@ namespace VALRONIX.BIM
             // and the dictionary value is passed last.
             foreach (var name in nameDictionary.Keys)
             {
-                FoldObject tempFoldObject
-                    = treeView.CreateObject(name, new object[] { addFuction(name), onLeft, onRight, onEnter, onExit, nameDictionary[name] }, "Text");
+                treeView.CreateObject(name, new object[] { addFuction(name), onLeft, onRight, onEnter, onExit, nameDictionary[name] }, "Text");
             }
         }
         #endregion
@@ -199,8 +197,7 @@ namespace VALRONIX.BIM
             // walk. Keys split by "/" are never split here.
             if (path.Contains("-"))
             {
-                var lastIndex = path.LastIndexOf("-", StringComparison.Ordinal) + 1;
-                return path.Substring(0, lastIndex - 1);
+                return path.Substring(0, path.LastIndexOf("-", StringComparison.Ordinal));
             }
             return string.Empty;
         }
