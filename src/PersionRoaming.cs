@@ -45,8 +45,8 @@ public class PersionRoaming : MonoBehaviour {
 			if(FPSController00.transform.position.x >= NewPos.x && FPSController00.transform.position.z >= NewPos.z) {
 				flag = false;
 
-				FPSController01.transform.eulerAngles = new Vector3(0, 0, 0);
-				FPSController00.transform.eulerAngles = new Vector3(0, 0, 0);
+				FPSController01.transform.eulerAngles = Vector3.zero;
+				FPSController00.transform.eulerAngles = Vector3.zero;
 				FPSController00.GetComponent<CharacterController>().enabled = true;
 				FPSController00.GetComponent<FirstPersonController>().enabled = true;
 			}

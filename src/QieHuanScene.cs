@@ -63,7 +63,7 @@ public class QieHuanScene : MonoBehaviour
         // seconds.
         if (isShouXuoLieBiao)
         {
-            iTween.ScaleTo(JIaJuJiaoGongLieBiao, new Vector3(1.0f, 1.0f, 1.0f), 0.8f);
+            iTween.ScaleTo(JIaJuJiaoGongLieBiao, Vector3.one, 0.8f);
             isShouXuoLieBiao = false;
         }
         else

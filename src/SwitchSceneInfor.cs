@@ -10,7 +10,7 @@ public class SwitchSceneInfor : MonoBehaviour
     /// </summary>
     public bool flag = true;
 
-    public static PersonPos peronPos = 0;
+    public static PersonPos peronPos = PersonPos.xuanQieJi;
     private void Awake()
     {
         // The first instance persists; a copy arriving with a reloaded scene destroys itself.
