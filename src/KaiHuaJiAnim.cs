@@ -22,7 +22,7 @@ public class KaiHuaJiAnim : MonoBehaviour
     private ParticleSystem liZi;
 
 
-    private float tempSpeed_0;
+    private float lianTiaoSpeed_0;
 
     void Start()
     {
@@ -30,7 +30,7 @@ public class KaiHuaJiAnim : MonoBehaviour
         modelAnim = GetComponent<Animator>();
         // The inspector speed of the entry chain is captured once here; the entry and exit methods
         // reuse it with opposite sign.
-        tempSpeed_0 = lianTiao_0.speed;
+        lianTiaoSpeed_0 = lianTiao_0.speed;
 
         // The spark effect is stopped at start so it only runs when LiZi(1) is called.
         liZi.Stop();
@@ -54,7 +54,7 @@ public class KaiHuaJiAnim : MonoBehaviour
         // s is 1 to start and 2 to stop; any other value changes nothing.
         if (s == 1)
         {
-            lianTiao_0.speed = tempSpeed_0;
+            lianTiao_0.speed = lianTiaoSpeed_0;
             lianTiao_0.enabled = true;
         }
         else if (s == 2)
@@ -72,7 +72,7 @@ public class KaiHuaJiAnim : MonoBehaviour
         {
             // Same chain as the entry method, reversed by negating the captured speed, so entry
             // and exit cannot run at once.
-            lianTiao_0.speed = -tempSpeed_0;
+            lianTiao_0.speed = -lianTiaoSpeed_0;
             lianTiao_0.enabled = true;
         }
         else if (s == 2)

@@ -127,7 +127,7 @@ public class MenuControl : MonoBehaviour {
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
 		// The chosen machine is stored in a static field so it survives the scene load.
-		SwitchSceneInfor.peronPos = PersonPos.xuanQieJi;
+		SwitchSceneInfor.personPos = PersonPos.xuanQieJi;
 		SceneManager.LoadScene("MachineContrScene");
 	}
 	public void S32() {
@@ -135,7 +135,7 @@ public class MenuControl : MonoBehaviour {
 		btnMain02.SetActive(false);
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.hongGanji;
+		SwitchSceneInfor.personPos = PersonPos.hongGanji;
 		SceneManager.LoadScene("MachineContrScene");
 	}
 	public void S33() {
@@ -143,7 +143,7 @@ public class MenuControl : MonoBehaviour {
 		btnMain02.SetActive(false);
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.tuJiaoJi;
+		SwitchSceneInfor.personPos = PersonPos.tuJiaoJi;
 		SceneManager.LoadScene("MachineContrScene");
 	}
 	public void S34() {
@@ -151,7 +151,7 @@ public class MenuControl : MonoBehaviour {
 		btnMain02.SetActive(false);
 		// LoadScene only takes effect at the end of the frame, so the calls after it still run in
 		// this scene.
-		SwitchSceneInfor.peronPos = PersonPos.zuPeiJi;
+		SwitchSceneInfor.personPos = PersonPos.zuPeiJi;
 		SceneManager.LoadScene("MachineContrScene");
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
@@ -159,7 +159,7 @@ public class MenuControl : MonoBehaviour {
 	public void S35() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.reYaJi;
+		SwitchSceneInfor.personPos = PersonPos.reYaJi;
 		SceneManager.LoadScene("MachineContrScene");
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
@@ -167,7 +167,7 @@ public class MenuControl : MonoBehaviour {
 	public void S36() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.shaGuangJi;
+		SwitchSceneInfor.personPos = PersonPos.shaGuangJi;
 		SceneManager.LoadScene("MachineContrScene");
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
@@ -175,7 +175,7 @@ public class MenuControl : MonoBehaviour {
 	public void S37() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.lengYaJi;
+		SwitchSceneInfor.personPos = PersonPos.lengYaJi;
 		SceneManager.LoadScene("MachineContrScene");
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);
@@ -183,7 +183,7 @@ public class MenuControl : MonoBehaviour {
 	public void S37_0() {
 		btnMain01.SetActive(false);
 		btnMain02.SetActive(false);
-		SwitchSceneInfor.peronPos = PersonPos.qieBianJi;
+		SwitchSceneInfor.personPos = PersonPos.qieBianJi;
 		SceneManager.LoadScene("MachineContrScene");
 		hitCutTree.Instance.YouJu.SetActive(false);
 		btnYouJv.SetActive(false);

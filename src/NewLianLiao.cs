@@ -21,7 +21,7 @@ public class NewLianLiao : MonoBehaviour
     {
 
         // Offset is recomputed from total time, so changing speed makes the texture jump.
-        float timerTimeInEnd = Time.time * speed;
-        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0, timerTimeInEnd);
+        float offset = Time.time * speed;
+        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0, offset);
     }
 }

@@ -17,14 +17,14 @@ public class PersionRoaming : MonoBehaviour {
 	/// flag starts true, so the tour runs as soon as the scene starts.
 	/// </summary>
 	public bool flag = true;
-	Vector3 temp;
+	Vector3 startPos;
 
 	void Start() {
 		if(Instance == null) {
 			Instance = this;
 		}
-		// temp keeps the camera's start position, which it gets back when the tour ends.
-		temp = manYouCamra.transform.position;
+		// startPos keeps the camera's start position, which it gets back when the tour ends.
+		startPos = manYouCamra.transform.position;
 	}
 
 	void Update() {
@@ -65,7 +65,7 @@ public class PersionRoaming : MonoBehaviour {
 				flag = false;
 				FPSController00.SetActive(true);
 				manYouCamra.SetActive(false);
-				manYouCamra.transform.position =temp ;
+				manYouCamra.transform.position =startPos ;
 			}
 		}
 	}

@@ -32,28 +32,28 @@ public class ShuTest : MonoBehaviour {
 		
 	}
 
-    void onClickLeft(string aa)
+    void onClickLeft(string path)
     {
-        creatTree.OpenFold(aa);
+        creatTree.OpenFold(path);
     }
 
-    void onClickRight(string aa)
+    void onClickRight(string path)
     {
     }
-    void onClickEnter(string aa)
+    void onClickEnter(string path)
     {
     }
 
 
-    void onClickExit(string aa)
+    void onClickExit(string path)
     {
         // Assumes the node is active and found. GameObject.Find returns null otherwise.
-        GameObject.Find(aa + "#Tree").GetComponent<TextScript>().CancelSelect();
+        GameObject.Find(path + "#Tree").GetComponent<TextScript>().CancelSelect();
     }
 
-    string change(string ss)
+    string change(string path)
     {
-        return nameDictionary[ss];
+        return nameDictionary[path];
 
     }
 
@@ -66,7 +66,7 @@ public class ShuTest : MonoBehaviour {
         iTween.MoveTo(target, pos, 3f);
     }
 
-    void ClickBackUiBtn(GameObject ss)
+    void ClickBackUiBtn(GameObject button)
     {
         // Moves to a fixed x of -127 and z of 0 over 3 seconds.
         iTween.MoveTo(target, new Vector3(-127, target.transform.position.y, 0), 3f);

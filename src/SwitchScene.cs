@@ -61,13 +61,13 @@ public class SwitchScene : MonoBehaviour {
     public void SwitchMachineXuanQieJi()
     {
         // This must be set before LoadScene, because the loaded scene reads the static value.
-        SwitchSceneInfor.peronPos = PersonPos.xuanQieJi;
+        SwitchSceneInfor.personPos = PersonPos.xuanQieJi;
         SceneManager.LoadScene("MachineContrScene");
     }
 
     public void SwithcMachineHongGanJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.hongGanji;
+        SwitchSceneInfor.personPos = PersonPos.hongGanji;
         SceneManager.LoadScene("MachineContrScene");
     }
 
@@ -75,32 +75,32 @@ public class SwitchScene : MonoBehaviour {
     {
         // The method name says HuJiao but the code picks tuJiaoJi; the spot comes from the enum
         // value.
-        SwitchSceneInfor.peronPos = PersonPos.tuJiaoJi;
+        SwitchSceneInfor.personPos = PersonPos.tuJiaoJi;
         SceneManager.LoadScene("MachineContrScene");
     }
     public void SwithcMachineReYaJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.reYaJi;
+        SwitchSceneInfor.personPos = PersonPos.reYaJi;
         SceneManager.LoadScene("MachineContrScene");
     }
     public void SwithcMachineZuPeiJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.zuPeiJi;
+        SwitchSceneInfor.personPos = PersonPos.zuPeiJi;
         SceneManager.LoadScene("MachineContrScene");
     }
     public void SwithcMachineShaGuanJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.shaGuangJi;
+        SwitchSceneInfor.personPos = PersonPos.shaGuangJi;
         SceneManager.LoadScene("MachineContrScene");
     }
     public void SwithcMachineLengYaJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.lengYaJi;
+        SwitchSceneInfor.personPos = PersonPos.lengYaJi;
         SceneManager.LoadScene("MachineContrScene");
     }
     public void SwithcMachineQieBianJi()
     {
-        SwitchSceneInfor.peronPos = PersonPos.qieBianJi;
+        SwitchSceneInfor.personPos = PersonPos.qieBianJi;
         SceneManager.LoadScene("MachineContrScene");
     }
 }

@@ -10,7 +10,7 @@ public class SwitchSceneInfor : MonoBehaviour
     /// </summary>
     public bool flag = true;
 
-    public static PersonPos peronPos = PersonPos.xuanQieJi;
+    public static PersonPos personPos = PersonPos.xuanQieJi;
     private void Awake()
     {
         // The first instance persists; a copy arriving with a reloaded scene destroys itself.
@@ -36,7 +36,7 @@ public class SwitchSceneInfor : MonoBehaviour
         // Checked every frame, so placement runs in the first frame of build index 2.
         if (SceneManager.GetActiveScene().buildIndex == 2 && flag)
         {
-            switch (peronPos)
+            switch (personPos)
             {
                 case PersonPos.xuanQieJi:
                     GameObject.Find("FPSController").transform.position = new Vector3(16f, 0.88f, -27f);

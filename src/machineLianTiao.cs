@@ -14,7 +14,7 @@ public class machineLianTiao : MonoBehaviour
 	void Update ()
     {	   
         // Offset is total time times speed, so changing speed makes the belt jump.
-        float YFSeed = Time.time * speed;
-        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(YFSeed, 0);
+        float offset = Time.time * speed;
+        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(offset, 0);
     }
 }

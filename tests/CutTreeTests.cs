@@ -79,7 +79,7 @@ add Tree BoxCollider
         Then("send Menu Main03\nwait 0.8");
         Assert.Equal(0, Obj("UI/Main02").transform.localScale.y, 3);
         var output = Then("send YouJu SetActive true\nsend Menu S35");
-        Assert.Equal(PersonPos.reYaJi, SwitchSceneInfor.peronPos);
+        Assert.Equal(PersonPos.reYaJi, SwitchSceneInfor.personPos);
         Assert.Contains("[scene] MachineContrScene (1)", output);
     }
 

@@ -102,7 +102,7 @@ namespace VALRONIX.BIM
         }
 
         // 加载某个树状图
-        private void CreateTree(Dictionary<string, string> nameDictionary, Action<string> onLeft, Action<string> onRight, Action<string> onEnter, Action<string> onExit, Func<string, string> addFuction, out GameObject controlGameObject, out TreeViewMain treeView)
+        private void CreateTree(Dictionary<string, string> nameDictionary, Action<string> onLeft, Action<string> onRight, Action<string> onEnter, Action<string> onExit, Func<string, string> addFunction, out GameObject controlGameObject, out TreeViewMain treeView)
         {
             // Each call makes a new copy of the prefab at Resources path
             // "UIControl/TreeViewCotrol". Passing false to SetParent keeps its local layout values
@@ -111,11 +111,11 @@ namespace VALRONIX.BIM
             controlGameObject.transform.SetParent(TreeViewPlane.transform, false);
             treeView = controlGameObject.GetComponent<TreeViewMain>();
 
-            // Adds one node per key, in dictionary order. addFuction(name) gives the display text,
+            // Adds one node per key, in dictionary order. addFunction(name) gives the display text,
             // and the dictionary value is passed last.
             foreach (var name in nameDictionary.Keys)
             {
-                treeView.CreateObject(name, new object[] { addFuction(name), onLeft, onRight, onEnter, onExit, nameDictionary[name] }, "Text");
+                treeView.CreateObject(name, new object[] { addFunction(name), onLeft, onRight, onEnter, onExit, nameDictionary[name] }, "Text");
             }
         }
         #endregion
@@ -167,16 +167,16 @@ namespace VALRONIX.BIM
                     RectTransform planeRtf = TreeViewPlane.GetComponent<RectTransform>();
 
                     //滚轮界面的一半的高
-                    float planeHalfHeght = planeRtf.rect.height / 2;
+                    float planeHalfHeight = planeRtf.rect.height / 2;
                     //需要移动的距离
-                    float moveHeight = foldRtf.position.y - (planeRtf.position.y - planeHalfHeght);
+                    float moveHeight = foldRtf.position.y - (planeRtf.position.y - planeHalfHeight);
 
                     // Example: plane y=300, height 400, so the reference point is 100. A fold at
                     // y=350 gives moveHeight 250, so the content moves down 250.
                     Vector3 newPosition = treeViewControlRtf.position - new Vector3(0, moveHeight, 0);
                     // Tween only when the offset is more than half the plane height (200 in the
                     // example). Smaller offsets leave the content where it is.
-                    if (Mathf.Abs(moveHeight) > planeHalfHeght)
+                    if (Mathf.Abs(moveHeight) > planeHalfHeight)
                     {
                         Hashtable table = new Hashtable();
                         table.Add("easeType", iTween.EaseType.easeInOutSine);
@@ -216,16 +216,16 @@ namespace VALRONIX.BIM
             // Joins the first index+1 segments with "-": {"a","b","c"} with 1 gives "a-b". A
             // negative index gives an empty string. An index past the end gives "a-b-c-".
             string currentPath = string.Empty;
-            for (int index2 = 0; index2 < paths.Length; index2++)
+            for (int i = 0; i < paths.Length; i++)
             {
-                if (index2 > index)
+                if (i > index)
                     break;
-                if (index2 == index)
+                if (i == index)
                 {
-                    currentPath += paths[index2];
+                    currentPath += paths[i];
                     break;
                 }
-                currentPath += paths[index2] + "-";
+                currentPath += paths[i] + "-";
             }
 
             return currentPath;
