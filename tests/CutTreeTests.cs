@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The CutTree scene (felling): jobs 8 to 12.</summary>
+/// <summary>The CutTree scene (felling).</summary>
 public class CutTreeTests
 {
     const string Tour = @"

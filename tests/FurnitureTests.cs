@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The JiaJuJiaGong scene (furniture): jobs 30 and 31.</summary>
+/// <summary>The JiaJuJiaGong scene (furniture).</summary>
 public class FurnitureTests
 {
     /// <summary>A machine with its animator script and its open and close switches.</summary>

@@ -3,7 +3,7 @@ using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 using static Play;
 
-/// <summary>The machine scene (plywood line): jobs 15 to 29.</summary>
+/// <summary>The machine scene (plywood line).</summary>
 public class MachineTests
 {
     const string Peeler = @"

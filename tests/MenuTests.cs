@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Menus and scenes: jobs 1 to 7.</summary>
+/// <summary>Menus and scenes.</summary>
 public class MenuTests
 {
     const string Scenes = "scenes Start YuMiaoZaoLin MachineContrScene CutTree NewMachineContr JiaJuJiaGong\n";

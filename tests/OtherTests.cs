@@ -6,7 +6,7 @@ using VALRONIX.BIM;
 using Xunit;
 using static Play;
 
-/// <summary>The tree menu and the bone names: jobs 32 and 33.</summary>
+/// <summary>The tree menu and the bone names.</summary>
 public class OtherTests
 {
     const string TreeScene = @"

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The YuMiaoZaoLin scene (planting): jobs 13 and 14.</summary>
+/// <summary>The YuMiaoZaoLin scene (planting).</summary>
 public class PlantingTests
 {
     /// <summary>The eight holes: Holes/Hn/Cylindern to click, their soil layer, saplings, soil piles,
